@@ -9,9 +9,6 @@ using UnityEngine;
 
 public class Drag : MonoBehaviour {
 
-	/// <summary>
-	/// Never assigned, so its z stays 0 and ScreenToWorldPoint is always called at zero depth.
-	/// </summary>
 	private Vector3 screenPoint;
 	private Vector3 offset;
 	public Vector3 pos;
@@ -24,6 +21,7 @@ public class Drag : MonoBehaviour {
 	
 	void OnMouseDown()
 	{
+		screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 
 		// Keeps the gap between the pointer and the object's centre so the object does not jump to
 		// the cursor when grabbed.
@@ -288,15 +286,12 @@ public class Drag : MonoBehaviour {
 								Debug.Log ("Removerrrrrrrrrrrrr");
 								if (GameObject.Find("D5").GetComponent<tk2dSprite>().color.a > 0) 
 								{
-									// Unlike the other spots, Arrow5 is hidden while D5 is still
-									// fading, not once it has cleared.
-									GameObject.Find("Arrow5").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 0);
 									Debug.Log ("Remove");
 									GameObject.Find("D5").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, GameObject.Find("D5").GetComponent<tk2dSprite>().color.a-0.005f);
 								}
 								else
 								{
-
+									GameObject.Find("Arrow5").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 0);
 									GameObject.Find("D5").transform.parent = GameObject.Find("G").transform;
 									GameManager.Instance.b5=false;
 								}

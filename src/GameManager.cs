@@ -41,15 +41,15 @@ public class GameManager
 	/// b1 to b5 are true while the matching dirt spot D1 to D5 is still to be cleaned; Drag clears
 	/// each one when its spot fades out.
 	/// </summary>
-	public bool b1;
+	public bool b1 = true;
 
-	public bool b2;
+	public bool b2 = true;
 
-	public bool b3;
+	public bool b3 = true;
 
-	public bool b4;
+	public bool b4 = true;
 
-	public bool b5;
+	public bool b5 = true;
 
 	public Vector3 v_LastPosition = Vector3.zero;
 

@@ -19,11 +19,13 @@ public class GameTests
 	}
 
 	/// <summary>
-	/// A new scene of that level with a dark Arrow and the Task cheer.
+	/// A new scene of that level, the pointer up, with a dark Arrow and the Task cheer.
 	/// </summary>
 	static void Level(int level)
 	{
 		Engine.Unload();
+		Engine.mouseHeld = false;
+		Engine.Frame();
 		Application.loadedLevel = level;
 		Make("Arrow", "Untagged", 0, 5, typeof(tk2dSprite)).GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
 		Make("Task", "Untagged", 0, 6, typeof(ParticleSystem), typeof(AudioSource));
@@ -80,6 +82,50 @@ public class GameTests
 		Assert.Same(bin.transform, wrap.transform.parent);
 		Near(-0.01659638f, -0.1378205f, wrap.transform.localPosition);
 		Assert.Null(wrap.GetComponent<Drag>());
+	}
+
+	/// <summary>
+	/// Level 1 with the brush at (0, 0), the five dirt spots in their boxes and their dark arrows.
+	/// </summary>
+	static void BrushScene()
+	{
+		Level(1);
+		float[] spots = { -2, 1, 5, 9, 12 };
+		for (int i = 1; i <= 5; i++)
+		{
+			Make("Arrow" + i, "Untagged", spots[i - 1], 0, typeof(tk2dSprite)).GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+			Make("D" + i, "Untagged", spots[i - 1], -2.3f, typeof(tk2dSprite));
+		}
+		Make("G", "Untagged", 0, -10);
+		Make("Brush", "Untagged", 0, 0, typeof(Drag), typeof(tk2dSprite));
+	}
+
+	[Fact]
+	public void BrushScrubsTheDirtAway()
+	{
+		BrushScene();
+		Press(0, 0);
+		Assert.Equal(1, Alpha("Arrow1"));
+		DragTo(-2, -2.3f, 210);
+		Assert.True(Alpha("D1") <= 0);
+		Assert.Equal(0, Alpha("Arrow1"));
+		Assert.Same(GameObject.Find("G").transform, GameObject.Find("D1").transform.parent);
+		Assert.False(GameManager.Instance.b1);
+	}
+
+	[Fact]
+	public void BrushFadesOnlyTheSpotUnderItAndArrow5StaysWhileD5Fades()
+	{
+		BrushScene();
+		Press(0, 0);
+		DragTo(0, 3, 10);
+		for (int i = 1; i <= 5; i++)
+		{
+			Assert.Equal(1, Alpha("D" + i));
+		}
+		DragTo(12, -2.3f, 10);
+		Assert.InRange(Alpha("D5"), 0.9f, 0.99f);
+		Assert.Equal(1, Alpha("Arrow5"));
 	}
 
 	[Fact]
@@ -144,7 +190,6 @@ public class GameTests
 		Make("Obj2", "Untagged", 3, -3, typeof(Drag), typeof(tk2dSprite));
 		Press(3, -3);
 		Assert.Equal(1, Alpha("Arrow"));
-		Release();
 	}
 
 	[Fact]
@@ -207,7 +252,6 @@ public class GameTests
 		Press(0.4f, 0);
 		DragTo(0, 0.4f, 1);
 		Near(0, 1, wheel.transform.right);
-		Release();
 	}
 
 	[Fact]
