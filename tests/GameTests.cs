@@ -61,6 +61,18 @@ public class GameTests
 		return task.GetComponent<ParticleSystem>().played && task.GetComponent<AudioSource>().played;
 	}
 
+	/// <summary>
+	/// Drags the item at (0, 0) onto the target at (5, 0), which takes it with a cheer.
+	/// </summary>
+	static void DropInto(GameObject target, GameObject item)
+	{
+		Press(0, 0);
+		DragTo(5, 0, 1);
+		Release();
+		Assert.True(Cheered());
+		Assert.Same(target.transform, item.transform.parent);
+	}
+
 	static void Near(float x, float y, Vector3 actual)
 	{
 		Assert.Equal(x, actual.x, 2);
@@ -134,11 +146,7 @@ public class GameTests
 		Level(2);
 		GameObject trolli = Make("Trolli", "Untagged", 5, 0, typeof(BoxCollider), typeof(FoodColl));
 		GameObject food = Make("Apple", "food", 0, 0, typeof(Drag), typeof(tk2dSprite));
-		Press(0, 0);
-		DragTo(5, 0, 1);
-		Release();
-		Assert.True(Cheered());
-		Assert.Same(trolli.transform, food.transform.parent);
+		DropInto(trolli, food);
 		Assert.InRange(food.transform.localPosition.x, -0.2279188f, 1f);
 		Assert.InRange(food.transform.localPosition.y, -0.05587769f, 0.3904856f);
 	}
@@ -164,11 +172,7 @@ public class GameTests
 		Level(4);
 		GameObject trolli = Make("Trolli", "Untagged", 5, 0, typeof(BoxCollider), typeof(SportColl));
 		GameObject item = Make("Item12", "sport", 0, 0, typeof(Drag), typeof(tk2dSprite));
-		Press(0, 0);
-		DragTo(5, 0, 1);
-		Release();
-		Assert.True(Cheered());
-		Assert.Same(trolli.transform, item.transform.parent);
+		DropInto(trolli, item);
 		Near(0.6f, 0.6f, item.transform.localScale);
 		Near(0.2992592f, 0.2450007f, item.transform.localPosition);
 	}
