@@ -434,7 +434,11 @@ namespace UnityEngine
 			List<BoxCollider> boxes = new List<BoxCollider>();
 			foreach (GameObject o in all())
 			{
-				boxes.AddRange(o.components.FindAll(c => c is BoxCollider).ConvertAll(c => (BoxCollider)c));
+				BoxCollider box = o.GetComponent<BoxCollider>();
+				if (box != null)
+				{
+					boxes.Add(box);
+				}
 			}
 			List<KeyValuePair<BoxCollider, BoxCollider>> now = new List<KeyValuePair<BoxCollider, BoxCollider>>();
 			for (int i = 0; i < boxes.Count; i++)
