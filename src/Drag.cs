@@ -33,9 +33,9 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				// A newly added ScaleBtnEffect is destroyed at once, so its pulse never starts;
-				// iTween.Stop then halts the pulse already running and the scale is reset to 1.
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				// The ScaleBtnEffect that OnMouseUp added is taken off, iTween.Stop halts its pulse
+				// and the scale is reset to 1.
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -46,7 +46,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow1").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -54,7 +54,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow2").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -62,7 +62,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow3").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -70,7 +70,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow4").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -78,7 +78,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow5").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -90,7 +90,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -102,7 +102,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -114,7 +114,7 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 			}
@@ -128,7 +128,7 @@ public class Drag : MonoBehaviour {
 			if (transform.name == "Obj" + Bill.index) 
 			{
 				GameObject.Find ("Bill").GetComponent<Bill> ().downArrow (-3.368867f, 1.842734f);
-				Destroy (gameObject.AddComponent<ScaleBtnEffect>());
+				Destroy (gameObject.GetComponent<ScaleBtnEffect>());
 				iTween.Stop(gameObject);
 				this.gameObject.transform.localScale = new Vector3(1,1,1);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 50;
@@ -364,7 +364,10 @@ public class Drag : MonoBehaviour {
 			// restores its arrow or the brush pulse here.
 			if (transform.name == "Brush" && GameManager.Instance.b1) 
 			{
-				gameObject.AddComponent<ScaleBtnEffect>();
+				if (gameObject.GetComponent<ScaleBtnEffect>() == null)
+				{
+					gameObject.AddComponent<ScaleBtnEffect>();
+				}
 				GameObject.Find("Arrow1").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 0);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 6;
 				gameObject.transform.localPosition = pos ;
@@ -374,7 +377,10 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow2").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 0);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 6;
-				gameObject.AddComponent<ScaleBtnEffect>();
+				if (gameObject.GetComponent<ScaleBtnEffect>() == null)
+				{
+					gameObject.AddComponent<ScaleBtnEffect>();
+				}
 				gameObject.transform.localPosition = pos ;
 			}
 
@@ -382,7 +388,10 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow3").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 0);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 6;
-				gameObject.AddComponent<ScaleBtnEffect>();
+				if (gameObject.GetComponent<ScaleBtnEffect>() == null)
+				{
+					gameObject.AddComponent<ScaleBtnEffect>();
+				}
 				gameObject.transform.localPosition = pos ;
 			}
 
@@ -390,7 +399,10 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow4").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 0);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 6;
-				gameObject.AddComponent<ScaleBtnEffect>();
+				if (gameObject.GetComponent<ScaleBtnEffect>() == null)
+				{
+					gameObject.AddComponent<ScaleBtnEffect>();
+				}
 				gameObject.transform.localPosition = pos ;
 			}
 
@@ -398,7 +410,10 @@ public class Drag : MonoBehaviour {
 			{
 				GameObject.Find("Arrow5").GetComponent<tk2dSprite>().color = new Color (1, 1, 1, 0);
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 6;
-				gameObject.AddComponent<ScaleBtnEffect>();
+				if (gameObject.GetComponent<ScaleBtnEffect>() == null)
+				{
+					gameObject.AddComponent<ScaleBtnEffect>();
+				}
 				gameObject.transform.localPosition = pos ;
 			}
 		}
